@@ -240,7 +240,7 @@ public class guiScript : MonoBehaviour {
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(false);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex++;
-            if (detailViewCurrentIndex == 28)
+            if (detailViewCurrentIndex == 29)
                 detailViewCurrentIndex = 0;
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(true);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(true);

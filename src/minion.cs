@@ -66,7 +66,7 @@ public class minion : MonoBehaviour
 		moneyBase = money;
 		currentHealth = maxHealth;
 		// Delayed one second because the text display holding the health bar may not exist yet;
-		// any damage taken before this runs finds sliderParent still null.
+		// damage taken before this runs leaves the bar to setSlider.
 		Invoke ("setSlider",1f);
 
 		// The spline mover can sit on this object or on its parent, so every speed change falls
@@ -99,12 +99,13 @@ public class minion : MonoBehaviour
 		// takes 750 from each spell, which is 30 percent of its health.
 		modifikator = maxHealth/1000;
 		dmgg = dmgg * modifikator;
-		// Effect particles are shown only at quality level 2.
+		// Effect particles are shown from quality level 2 up.
 		kvalita = QualitySettings.GetQualityLevel ();
 	}
 
 	void setSlider(){
 		sliderParent = GetComponent<ColliderDisplayText>().mText.gameObject;
+		sliderParent.GetComponent<cacheSliderValue>().sliderValue = currentHealth / maxHealth;
 	}
 
 	void OnTriggerEnter(Collider other) {
@@ -199,7 +200,7 @@ public class minion : MonoBehaviour
 		if (!isFired) {
 			isFired = true;
 		}
-		if (kvalita == 2 && !particleEffect [1].activeSelf) {
+		if (kvalita >= 2 && !particleEffect [1].activeSelf) {
 			particleEffect[1].SetActive(true);
 		}
 		lessTheHealth(fireDMG*elementalDMGMod);
@@ -215,8 +216,7 @@ public class minion : MonoBehaviour
 		if (this.dead) {
 			return;
 		}
-		// The slow is 20 percent and applied once; slowFactor is set to 1 here and never cleared
-		// in this class, so speed is restored at the end only if something else has reset it to 0.
+		// The slow is 20 percent and applied once per freeze; slowFactor is cleared when it ends.
 		if (slowFactor == 0) {
 			slowFactor = 1;
 			if(splineM != null)	splineM.ChangeSpeed(0.8f*moveSpeed);
@@ -226,7 +226,7 @@ public class minion : MonoBehaviour
 		if (!isFrozen) {
 			isFrozen = true;
 		}
-		if (kvalita == 2 && !particleEffect [2].activeSelf) {
+		if (kvalita >= 2 && !particleEffect [2].activeSelf) {
 			particleEffect[2].SetActive(true);
 		}
 		if (freezeCycle <= 0) {
@@ -234,10 +234,9 @@ public class minion : MonoBehaviour
 			CancelInvoke("freezeMinion");
 			isFrozen = false;
 			freezeCycle = 5;
-			if(slowFactor == 0){
-				if(splineM != null)	splineM.ChangeSpeed(moveSpeed);
-				else transform.parent.GetComponent<SWS.splineMove>().ChangeSpeed(moveSpeed);
-			}
+			slowFactor = 0;
+			if(splineM != null)	splineM.ChangeSpeed(moveSpeed);
+			else transform.parent.GetComponent<SWS.splineMove>().ChangeSpeed(moveSpeed);
 		}
 	}
 
@@ -251,7 +250,7 @@ public class minion : MonoBehaviour
 		if (!isPoisoned) {
 			isPoisoned = true;
 		}
-		if (kvalita == 2 && !particleEffect [0].activeSelf) {
+		if (kvalita >= 2 && !particleEffect [0].activeSelf) {
 			particleEffect[0].SetActive(true);
 		}
 		lessTheHealth(poisonDMG*poisonDMGMod);
@@ -268,15 +267,19 @@ public class minion : MonoBehaviour
 		// The stored total is one hundredth of the damage dealt and is reset in the main menu's
 		// Awake.
 		PlayerPrefs.SetFloat("damageDone",PlayerPrefs.GetFloat("damageDone") + value*0.01f); //Value metric
-		sliderr = sliderParent.GetComponentInChildren<UISlider>();
-		sliderParent.GetComponent<cacheSliderValue>().sliderValue = currentHealth / maxHealth;
-		if(sliderr != null)
+		// Before setSlider has run the bar is not known yet; setSlider brings it up to date.
+		if(sliderParent != null)
 		{
-			sliderr.value = currentHealth / maxHealth;
-			sliderr.alpha = 1;
-			// Each hit schedules another hide, so the bar fades three seconds after a hit even if
-			// newer hits came in.
-			Invoke("disableSlider",3f);
+			sliderr = sliderParent.GetComponentInChildren<UISlider>();
+			sliderParent.GetComponent<cacheSliderValue>().sliderValue = currentHealth / maxHealth;
+			if(sliderr != null)
+			{
+				sliderr.value = currentHealth / maxHealth;
+				sliderr.alpha = 1;
+				// The bar fades three seconds after the last hit.
+				CancelInvoke("disableSlider");
+				Invoke("disableSlider",3f);
+			}
 		}
 		// The dead flag stops Die from running again when damage ticks continue after health has
 		// dropped to zero.
