@@ -24,7 +24,14 @@ public static class Host
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
 			Console.WriteLine("> " + line);
-			Run(line);
+			try
+			{
+				Run(line);
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("bad command: " + line);
+			}
 			Console.WriteLine(Screen());
 		}
 	}
