@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate((GameObject)original, position);
-        public static T[] FindObjectsOfType<T>() => Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() => Engine.ActiveObjects().SelectMany(go => go.components).OfType<T>().ToArray();
         internal Object Copy() => (Object)MemberwiseClone();
 
         // As in Unity, a destroyed object compares equal to null.
@@ -99,8 +99,8 @@ namespace UnityEngine
                 Debug.Log("SendMessage " + methodName + " has no receiver!");
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
-        public static GameObject Find(string name) => Engine.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.ActiveObjects().FirstOrDefault(go => go.tag == tag);
+        public static GameObject Find(string name) => Engine.ActiveObjects().FirstOrDefault(go => go.name == name);
     }
 
     public class Component : Object
@@ -134,7 +134,7 @@ namespace UnityEngine
             set
             {
                 GameObject go = gameObject;
-                if (go.parent != null) go.parent.children.Remove(go); else Engine.roots.Remove(go);
+                Engine.Detach(go);
                 go.parent = value?.gameObject;
                 if (go.parent != null) go.parent.children.Add(go); else Engine.roots.Add(go);
             }
@@ -308,8 +308,7 @@ namespace UnityEngine
             LoadPendingScene();
             Time.deltaTime = deltaTime * Time.timeScale;
             now += Time.deltaTime;
-            List<MonoBehaviour> live = SceneObjects().Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.components).OfType<MonoBehaviour>().Where(mb => mb.enabled).ToList();
+            List<MonoBehaviour> live = ActiveObjects().SelectMany(go => go.components).OfType<MonoBehaviour>().Where(mb => mb.enabled).ToList();
             foreach (MonoBehaviour mb in live.Where(mb => !mb.started).ToList())
             {
                 if (mb.destroyed)
@@ -336,16 +335,23 @@ namespace UnityEngine
             LoadPendingScene();
         }
 
-        internal static IEnumerable<GameObject> SceneObjects()
+        // The scene's active objects, in hierarchy order; inactive ones are skipped with their children.
+        internal static IEnumerable<GameObject> ActiveObjects()
         {
-            var stack = new Stack<GameObject>(Enumerable.Reverse(roots.ToList()));
+            var stack = new Stack<GameObject>(Enumerable.Reverse(roots.Where(go => go.active).ToList()));
             while (stack.Count > 0)
             {
                 GameObject go = stack.Pop();
                 yield return go;
                 for (int i = go.children.Count - 1; i >= 0; i--)
-                    stack.Push(go.children[i]);
+                    if (go.children[i].active)
+                        stack.Push(go.children[i]);
             }
+        }
+
+        internal static void Detach(GameObject go)
+        {
+            if (go.parent != null) go.parent.children.Remove(go); else roots.Remove(go);
         }
 
         internal static bool InScene(GameObject go)
@@ -417,7 +423,7 @@ namespace UnityEngine
             var go = (GameObject)obj;
             if (go == null)
                 return;
-            if (go.parent != null) go.parent.children.Remove(go); else roots.Remove(go);
+            Detach(go);
             MarkDestroyed(go);
         }
 
