@@ -388,11 +388,15 @@ public class guiScript : MonoBehaviour {
             stars[0].SetActive(true);
             reward.text = "NO REWARD";
         }
+        else
+        {
+            reward.text = "NO REWARD";
+        }
 
         Invoke("vypniOkno", 5f);
 
         if (currentLevel >= 29) {
-            CancelInvoke("vypniokno");
+            CancelInvoke("vypniOkno");
             levelCompleteWindow.SetActive(false);
             gameCompleteWindow.SetActive(true);
             Invoke("konec", 3);
@@ -791,7 +795,7 @@ public class guiScript : MonoBehaviour {
         {
             int i = ObjToChange.GetComponentInChildren<setTower>().activeIndex;
             float p = ObjToChange.GetComponentInChildren<setTower>().getPrice(i);
-            if (totalMoney - p > 0)
+            if (totalMoney - p >= 0)
             {
                 odebratPenize((int)p);
                 print(ObjToChange.name);

@@ -297,6 +297,7 @@ public class minion : MonoBehaviour
 		
 	}
 	public void Die(bool endPath){
+		dead = true;
 		foreach(GameObject go in currentMeshes)
 		{
 			go.SetActive(false);
@@ -333,7 +334,7 @@ public class minion : MonoBehaviour
 			if (GetComponentInChildren<Animation>() != null)GetComponentInChildren<Animation>().Play("death");
 		}else if (gameObject.name.StartsWith("MOUNTAIN DRAGON FULL")){
 			if (GetComponentInChildren<Animation>() != null)GetComponentInChildren<Animation>().Play("4legDeath_GoAsleep");
-		}else if (gameObject.name.StartsWith("wavern")){
+		}else if (gameObject.name.StartsWith("wyvern")){
 			if (GetComponentInChildren<Animation>() != null)GetComponentInChildren<Animation>().Play("FallLoopToDeathHitTheGround");
 		}else if (gameObject.name.StartsWith("GHOUL")){
 			if (GetComponentInChildren<Animation>() != null)GetComponentInChildren<Animation>().Play("death2");

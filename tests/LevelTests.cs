@@ -172,8 +172,11 @@ public class LevelTests : Player
 	[Fact]
 	public void EnemiesAtThePathEndCostLivesUntilGameOver()
 	{
-		Run("play", "wait 25");
+		// The rat reaches the end while poisoned: the ticks after that must not kill it a second time.
+		Run("play", "wait 19", "hit GIANT_RAT1 Arrow 140", "hit GIANT_RAT1 PoisonSpray 10", "wait 6");
 		Assert.Equal("LIFE 19", Gui.zivoty.text);
+		Assert.False(Gui.levelCompleteWindow.activeSelf);
+		Assert.Equal(1, Count("sound money"));
 		Run("wait 600");
 		Assert.Equal("LIFE 0", Gui.zivoty.text);
 		Assert.True(Gui.gameOverWindow.activeSelf);
