@@ -342,6 +342,7 @@ public class guiScript : MonoBehaviour {
         {
             stars[i].SetActive(false);
         }
+        reward.text = "NO REWARD";
 
         if (percent >= 0f && percent < 0.2f)
         {
@@ -386,10 +387,6 @@ public class guiScript : MonoBehaviour {
         else if (percent >= 0.8f && percent < 1)
         {
             stars[0].SetActive(true);
-            reward.text = "NO REWARD";
-        }
-        else
-        {
             reward.text = "NO REWARD";
         }
 

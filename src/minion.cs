@@ -285,7 +285,6 @@ public class minion : MonoBehaviour
 		// dropped to zero.
 		if (currentHealth <= 0 && !dead) {
 			Die(false);
-			dead = true;
 		}
 	}
 
