@@ -23,7 +23,7 @@ public class minion : MonoBehaviour
 	public List<GameObject> insideSlowArea = new List<GameObject>();
 	[HideInInspector]
 	public List<GameObject> insideMoneyArea = new List<GameObject>();
-	UISlider sliderr;
+	UISlider slider;
 	
 	public int money;
 	[HideInInspector]
@@ -49,7 +49,7 @@ public class minion : MonoBehaviour
 	public SWS.splineMove splineM;
 	private float modifikator;
 	public float deadAnimationLenght = 2;
-	private float dmgg = 300f;
+	private float spellDamage = 300f;
 	private int kvalita;
 	private int poisonDMG = 10;
 	private int fireDMG = 10;
@@ -98,7 +98,7 @@ public class minion : MonoBehaviour
 		// Spell damage scales with maximum health: 300 per 1000 health, so a 2500-health enemy
 		// takes 750 from each spell, which is 30 percent of its health.
 		modifikator = maxHealth/1000;
-		dmgg = dmgg * modifikator;
+		spellDamage = spellDamage * modifikator;
 		// Effect particles are shown from quality level 2 up.
 		kvalita = QualitySettings.GetQualityLevel ();
 	}
@@ -114,16 +114,16 @@ public class minion : MonoBehaviour
 			Hideobject.SetActive(true);
 		}
 		if (other.gameObject.tag == "SpellDeath") {
-			lessTheHealth(dmgg);
+			lessTheHealth(spellDamage);
 		}
 		if (other.gameObject.tag == "SpellLightning") {
-			lessTheHealth(dmgg);
+			lessTheHealth(spellDamage);
 		}
 		if (other.gameObject.tag == "SpellHole") {
-			lessTheHealth(dmgg);
+			lessTheHealth(spellDamage);
 		}
 		if (other.gameObject.tag == "SpellImpact") {
-			lessTheHealth(dmgg);
+			lessTheHealth(spellDamage);
 		}
 		// A new hit restarts the five-tick countdown and replaces the damage value, but while the
 		// effect is running no second repeater is started, so there is never more than one
@@ -270,12 +270,12 @@ public class minion : MonoBehaviour
 		// Before setSlider has run the bar is not known yet; setSlider brings it up to date.
 		if(sliderParent != null)
 		{
-			sliderr = sliderParent.GetComponentInChildren<UISlider>();
+			slider = sliderParent.GetComponentInChildren<UISlider>();
 			sliderParent.GetComponent<cacheSliderValue>().sliderValue = currentHealth / maxHealth;
-			if(sliderr != null)
+			if(slider != null)
 			{
-				sliderr.value = currentHealth / maxHealth;
-				sliderr.alpha = 1;
+				slider.value = currentHealth / maxHealth;
+				slider.alpha = 1;
 				// The bar fades three seconds after the last hit.
 				CancelInvoke("disableSlider");
 				Invoke("disableSlider",3f);
@@ -289,9 +289,9 @@ public class minion : MonoBehaviour
 	}
 
 	void disableSlider(){
-		if(sliderr != null)
+		if(slider != null)
 		{
-			sliderr.alpha = 0;
+			slider.alpha = 0;
 		}
 		
 	}
@@ -387,19 +387,19 @@ public class minion : MonoBehaviour
 		// in this frame.
 		Destroy(this.gameObject, deadAnimationLenght);
 
-		GameObject als = null;
+		GameObject droppedGold = null;
 		// Flying enemies drop their gold about 4.7 units lower, and the body is moved down to
 		// match, with GRIFFON moved a further 5.7.
 		if (gameObject.name.StartsWith("wyvern")||gameObject.name.StartsWith("HARPY")||gameObject.name.StartsWith("GRIFFON")) {
-			als = Instantiate(moneyPrefab,transform.position-new Vector3(0f,4.7f,0f), Quaternion.Euler(-90f,0f,0f)) as GameObject;
+			droppedGold = Instantiate(moneyPrefab,transform.position-new Vector3(0f,4.7f,0f), Quaternion.Euler(-90f,0f,0f)) as GameObject;
 			transform.position -= new Vector3(0f,4.7f,0f);
 			if(gameObject.name.StartsWith("GRIFFON"))
 				transform.position -= new Vector3(0f,5.7f,0f);
 		} else {
-			als = Instantiate(moneyPrefab,transform.position, Quaternion.Euler(-90f,0f,0f)) as GameObject;
+			droppedGold = Instantiate(moneyPrefab,transform.position, Quaternion.Euler(-90f,0f,0f)) as GameObject;
 		}
 			
-		als.GetComponent<gold> ().money = this.money;
+		droppedGold.GetComponent<gold> ().money = this.money;
 	}
 
 }
