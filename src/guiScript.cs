@@ -13,7 +13,7 @@ public class guiScript : MonoBehaviour {
     public GameObject ObjToChange;
     private bool buildEnabled;
     private bool upgradeEnabled;
-    bool[] pole = new bool[51];
+    bool[] towerBuiltAt = new bool[51];
     int aktualneOznacenaVez;
     int totalMoney = 300;
     public UILabel money;
@@ -737,7 +737,7 @@ public class guiScript : MonoBehaviour {
         }
         else
         {
-            if (pole[index] == true)
+            if (towerBuiltAt[index] == true)
             {
                 if (buildEnabled)
                     closeBuild();
@@ -791,10 +791,10 @@ public class guiScript : MonoBehaviour {
         if (ObjToChange.GetComponentInChildren<setTower>().canBeUpgraded())
         {
             int i = ObjToChange.GetComponentInChildren<setTower>().activeIndex;
-            float p = ObjToChange.GetComponentInChildren<setTower>().getPrice(i);
-            if (totalMoney - p >= 0)
+            float price = ObjToChange.GetComponentInChildren<setTower>().getPrice(i);
+            if (totalMoney - price >= 0)
             {
-                odebratPenize((int)p);
+                odebratPenize((int)price);
                 print(ObjToChange.name);
                 ObjToChange.GetComponentInChildren<setTower>().deactivateTower();
                 ObjToChange.GetComponentInChildren<setTower>().upgradeTower(i + 1);
@@ -810,8 +810,8 @@ public class guiScript : MonoBehaviour {
     {
         if (gamePaused)
             return;
-        float i = ObjToChange.GetComponentInChildren<setTower>().getPriceToSell();
-        pridatPenize((int)(i * 0.75f));
+        float price = ObjToChange.GetComponentInChildren<setTower>().getPriceToSell();
+        pridatPenize((int)(price * 0.75f));
         ObjToChange.GetComponent<modifyTower>().sphere.SetActive(false);
         ObjToChange.GetComponentInChildren<setTower>().deactivateTower();
         ObjToChange = null;
@@ -932,7 +932,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(0);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -953,7 +953,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(3);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -975,7 +975,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(6);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -998,7 +998,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(9);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1021,7 +1021,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(12);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1044,7 +1044,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(15);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1067,7 +1067,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(18);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1090,7 +1090,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(21);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1113,7 +1113,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(24);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1136,7 +1136,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(27);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1159,7 +1159,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(30);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1182,7 +1182,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(33);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1205,7 +1205,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(36);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1228,7 +1228,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(39);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1251,7 +1251,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(42);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1274,7 +1274,7 @@ public class guiScript : MonoBehaviour {
             buildSound.Play();
             odebratPenize((int)price);
             ObjToChange.GetComponentInChildren<setTower>().activateTower(45);
-            pole[aktualneOznacenaVez] = true;
+            towerBuiltAt[aktualneOznacenaVez] = true;
             closeBuild();
             openUpgrade();
         }
@@ -1321,19 +1321,19 @@ public class guiScript : MonoBehaviour {
 			return;
 		}
 		Reklama = true;
-		int a = PlayerPrefs.GetInt ("ad");
-		if (a == 0) {
-			reklamy [a].GetComponent<UnityAdsPlay> ().ShowAd ();
-		} else if (a == 1) {
-			reklamy [a].GetComponent<Applovin_example> ().showAddFullScreen ();
-		} else if (a == 2) {
-			reklamy [a].GetComponent<ChartBoostC> ().ShowCharboostAd ();
+		int adIndex = PlayerPrefs.GetInt ("ad");
+		if (adIndex == 0) {
+			reklamy [adIndex].GetComponent<UnityAdsPlay> ().ShowAd ();
+		} else if (adIndex == 1) {
+			reklamy [adIndex].GetComponent<Applovin_example> ().showAddFullScreen ();
+		} else if (adIndex == 2) {
+			reklamy [adIndex].GetComponent<ChartBoostC> ().ShowCharboostAd ();
 		}
-		a++;
-		if (a > 2) {
-			a = 0;
+		adIndex++;
+		if (adIndex > 2) {
+			adIndex = 0;
 		}
-		PlayerPrefs.SetInt ("ad", a);	
+		PlayerPrefs.SetInt ("ad", adIndex);	
 		Invoke ("ReklamaFalse", 5f);
 	}
 
