@@ -336,7 +336,7 @@ public class guiScript : MonoBehaviour {
         if (end)
             return;
         levelCompleteWindow.SetActive(true);
-        float percent = (float)lostCount / (float)totalCount;
+        float percent = (float)lostCount / totalCount;
 
         for (int i = 0; i < 5; i++)
         {

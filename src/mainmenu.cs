@@ -104,11 +104,11 @@ public class mainmenu : MonoBehaviour
 	public void rate() {
 		if (!Amazon) {
 			AndroidRateUsPopUp ratePopUp = AndroidRateUsPopUp.Create("Rate Us", "Do you like the game? Please support us and add 5 star rating in the store. THX!\n\n PT: Você gosta do jogo? Por favor, apoiem-nos e adicione classificação de 5 estrelas na loja. Obrigado!\n\n ID: Apakah Anda menyukai permainan? Kami mohon dukungan dan menambahkan rating bintang 5 di toko. Terima kasih!\n\n ES: Si te gusta nuestro juego se puede disfrutar de nuestros otros juegos. Por favor, intente nuestros otros juegos. GRACIAS\n\n FR: Si vous aimez notre jeu, vous pouvez profiter de nos autres jeux. S'il vous plaît essayer nos autres jeux. MERCI", "market://details?id=com.welnetra.td");
-			ratePopUp.ActionComplete += new System.Action<AndroidDialogResult>(OnRatePopUpClose);
+			ratePopUp.ActionComplete += OnRatePopUpClose;
 		}
 		if (Amazon) {
 			AndroidRateUsPopUp ratePopUp = AndroidRateUsPopUp.Create("Rate Us", "Do you like the game? Please support us and add 5 star rating in the store. THX!\n\n PT: Você gosta do jogo? Por favor, apoiem-nos e adicione classificação de 5 estrelas na loja. Obrigado!\n\n ID: Apakah Anda menyukai permainan? Kami mohon dukungan dan menambahkan rating bintang 5 di toko. Terima kasih!\n\n ES: Si te gusta nuestro juego se puede disfrutar de nuestros otros juegos. Por favor, intente nuestros otros juegos. GRACIAS\n\n FR: Si vous aimez notre jeu, vous pouvez profiter de nos autres jeux. S'il vous plaît essayer nos autres jeux. MERCI", "http://www.amazon.com/s/ref=bl_sr_mobile-apps?_encoding=UTF8&field-brandtextbin=BravoVio&node=2350149011");
-			ratePopUp.ActionComplete += new System.Action<AndroidDialogResult>(OnRatePopUpClose);
+			ratePopUp.ActionComplete += OnRatePopUpClose;
 		}
 	}
 
