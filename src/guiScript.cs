@@ -229,7 +229,7 @@ public class guiScript : MonoBehaviour {
             detailViewTowerWindow[detailViewCurrentIndex].SetActive(false);
             detailViewTowerObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex++;
-            if (detailViewCurrentIndex == 16)
+            if (detailViewCurrentIndex == towers.Length)
                 detailViewCurrentIndex = 0;
             detailViewTowerWindow[detailViewCurrentIndex].SetActive(true);
             detailViewTowerObj[detailViewCurrentIndex].SetActive(true);
@@ -240,7 +240,7 @@ public class guiScript : MonoBehaviour {
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(false);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex++;
-            if (detailViewCurrentIndex == 29)
+            if (detailViewCurrentIndex == minions.Length)
                 detailViewCurrentIndex = 0;
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(true);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(true);
@@ -255,7 +255,7 @@ public class guiScript : MonoBehaviour {
             detailViewTowerObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex--;
             if (detailViewCurrentIndex == -1)
-                detailViewCurrentIndex = 15;
+                detailViewCurrentIndex = towers.Length - 1;
             detailViewTowerWindow[detailViewCurrentIndex].SetActive(true);
             detailViewTowerObj[detailViewCurrentIndex].SetActive(true);
         }
@@ -266,7 +266,7 @@ public class guiScript : MonoBehaviour {
             detailViewMinionObj[detailViewCurrentIndex].SetActive(false);
             detailViewCurrentIndex--;
             if (detailViewCurrentIndex == -1)
-                detailViewCurrentIndex = 28;
+                detailViewCurrentIndex = minions.Length - 1;
             detailViewMinionDesc[detailViewCurrentIndex].SetActive(true);
             detailViewMinionObj[detailViewCurrentIndex].SetActive(true);
         }
